@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class menuMusic : MonoBehaviour
+{
+    public void Awake()
+    {
+        DontDestroyOnLoad(this);
+        if (FindObjectsOfType(GetType()).Length > 1)
+        {
+            Destroy(gameObject);
+        }
+    }
+}
