@@ -22,7 +22,7 @@ public class enemyStats : MonoBehaviour {
 		health = maxHealth;
 		player = GameObject.Find ("Player").GetComponent<playerStats>();
 		rb = GetComponent<Rigidbody2D>();
-		if ((gameObject.tag != "Seal") && (gameObject.name != "Fire Pillar(clone)") && (gameObject.name != "Earth Pillar(clone)")) {
+		if ((gameObject.tag != "Seal") && (gameObject.name != "Fire Pillar(Clone)") && (gameObject.name != "Earth Pillar(Clone)")) {
 			spawner = transform.parent.GetComponent<enemySpawner> ();
 			spawner.childObject = this.gameObject;
 		}
