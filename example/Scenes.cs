@@ -133,7 +133,7 @@ public static class Scenes {
 		stats.knockbackTime = 20;
 		stats.invincibleDuration = 60;
 
-		var camera = obj("Main Camera", 0, 1, "MainCamera");
+		var camera = obj("Main Camera", tag: "MainCamera");
 		camera.transform.position = new Vector3(0, 1, -10);
 		add<Camera>(camera);
 		add<AudioSource>(camera).clip = add<cameraScript>(camera).fields;
