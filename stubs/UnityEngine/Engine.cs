@@ -101,7 +101,7 @@ namespace UnityEngine {
 
 		static List<MonoBehaviour> Behaviours() => objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 		static bool Runs(MonoBehaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
-		static GameObject Root(GameObject g) => g.transform.parent ? Root(g.transform.parent.gameObject) : g;
+		internal static GameObject Root(GameObject g) => g.transform.parent ? Root(g.transform.parent.gameObject) : g;
 		static bool Below(GameObject g, GameObject top) => g.transform.parent && (g.transform.parent.gameObject == top || Below(g.transform.parent.gameObject, top));
 
 		static void Kill(Func<GameObject, bool> which) {

@@ -19,9 +19,7 @@ namespace UnityEngine {
 		}
 
 		public static void DontDestroyOnLoad(Object o) {
-			var t = o is GameObject g ? g.transform : ((Component)o).transform;
-			while (t.parent) t = t.parent;
-			t.gameObject.kept = true;
+			Engine.Root(o as GameObject ?? ((Component)o).gameObject).kept = true;
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
