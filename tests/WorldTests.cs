@@ -96,6 +96,9 @@ public class WorldTests : Play {
 		Assert.Equal(-10, Velocity("Laser(Clone)").x);
 		Frames(Get<sharkBehavior>("Shark").timer - 1);
 		Assert.Single(Engine.sounds, "shoot");
+		Press(KeyCode.P);
+		Frames(400);
+		Assert.Single(Engine.sounds, "shoot");
 	}
 
 	[Fact]
@@ -150,7 +153,10 @@ public class WorldTests : Play {
 		Assert.False(Get<SpriteRenderer>("Boss").enabled);
 		Frames(239);
 		Assert.Equal("Boss_Room", Scene);
-		Frames(1);
+		Press(KeyCode.P);
+		Frames(10);
+		Assert.Equal("Boss_Room", Scene);
+		Press(KeyCode.P);
 		Assert.Equal("BeatGame", Scene);
 		Assert.All(new[] { "Player", "HUD", "LevelUp", "Main Camera" }, n => Assert.Null(Find(n)));
 	}
@@ -162,19 +168,26 @@ public class WorldTests : Play {
 		System.Console.SetError(errors);
 		Frames(90);
 		var pillar = Find("Fire Pillar(Clone)");
-		Frames(20);
+		Frames(18);
+		Press(KeyCode.J);
+		Touch("Hitbox", "Fire Pillar(Clone)");
 		Assert.Contains("fire", Engine.sounds);
 		System.Console.SetError(stderr);
 		Assert.Equal("", errors.ToString());
+		Assert.True(pillar.GetComponent<enemyStats>().health < 0);
 		Assert.InRange(pillar.transform.position.x, Find("Player").transform.position.x - 0.5f, Find("Player").transform.position.x + 0.5f);
 		Assert.NotEqual(Find("Player").transform.position.x, pillar.transform.position.x);
 		Assert.Equal(0, pillar.GetComponent<Rigidbody2D>().velocity.y);
 		Frames(20);
 		Assert.Equal(2, pillar.GetComponent<Rigidbody2D>().velocity.y);
-		Frames(50);
+		// a slow frame: two physics steps before it pass riseTimer 0, and later -135
+		Frames(49);
+		pillar.SendMessage("FixedUpdate");
+		Frames(1);
 		Assert.Equal(0, pillar.GetComponent<Rigidbody2D>().velocity.y);
-		Frames(134);
+		Frames(133);
 		Assert.True(pillar);
+		pillar.SendMessage("FixedUpdate");
 		Frames(1);
 		Assert.False(pillar);
 	}
@@ -252,5 +265,9 @@ public class WorldTests : Play {
 		Frames(60);
 		Assert.NotNull(Find("Earth Pillar(Clone)"));
 		Assert.Contains("earth", Engine.sounds);
+		Press(KeyCode.P);
+		Frames(400);
+		Assert.False(boss.fireState);
+		Assert.Single(Engine.sounds, "earth");
 	}
 }

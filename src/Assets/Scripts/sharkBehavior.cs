@@ -16,17 +16,21 @@ public class sharkBehavior : MonoBehaviour {
 	private float dir;
 	private AudioSource source;
 	public AudioClip shoot;
+	private pauseScript pause;
 
 	// Use this for initialization
 	void Start () {
 		rb = GetComponent<Rigidbody2D> ();
 		source = GetComponent<AudioSource> ();
+		pause = GameObject.Find ("PauseMenu").GetComponent<pauseScript> ();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		timer--;
-		moveTimer--;
+		if (!pause.paused) {
+			timer--;
+			moveTimer--;
+		}
 		if (moveTimer <= 0) {
 			moveTimer = moveTime;
 			dir = Random.value;

@@ -31,6 +31,7 @@ public class bossBehavior : MonoBehaviour {
     enemyStats enemyStats;
     public int deathTimer = 240;
     portalManager portalManager;
+    pauseScript pause;
 
     SpriteRenderer SR;
     public Slider hpBar;
@@ -38,6 +39,7 @@ public class bossBehavior : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         portalManager = GameObject.Find("portalManager").GetComponent<portalManager>();
+        pause = GameObject.Find("PauseMenu").GetComponent<pauseScript>();
         anim = GetComponent<Animator>();
         source = GetComponent<AudioSource>();
 
@@ -54,9 +56,11 @@ public class bossBehavior : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         hpBar.value = enemyStats.health;
-        moveTimer--;
-		timer--;
-		attackTimer--;
+        if (!pause.paused) {
+            moveTimer--;
+            timer--;
+            attackTimer--;
+        }
         if (enemyStats.health > 0) {
             if (timer <= 0) {
                 timer = changeTime;
@@ -99,7 +103,7 @@ public class bossBehavior : MonoBehaviour {
                 transform.localScale = new Vector3(1, 1f, 1f);
             }
         }
-        if (enemyStats.health <= 0) {
+        if (enemyStats.health <= 0 && !pause.paused) {
             deathTimer--;
         }
         if (deathTimer == 239) {

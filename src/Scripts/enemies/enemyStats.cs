@@ -37,7 +37,7 @@ public class enemyStats : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D col) {
 
 		if (col.tag == "playerStrHitbox") {
-			if (gameObject.tag != "Seal") {
+			if (gameObject.tag != "Seal" && spawner != null) {
                 spawner.GetComponent<enemySpawner>().playDamageSound();
             }
 			float dexMod = player.dex;
@@ -67,7 +67,7 @@ public class enemyStats : MonoBehaviour {
         if (col.tag == "playerMagHitbox")
         {
             Destroy(col.gameObject);
-			if (gameObject.tag != "Seal") {
+			if (gameObject.tag != "Seal" && spawner != null) {
                 spawner.GetComponent<enemySpawner>().playDamageSound();
             }
 			float dexMod = player.dex;
@@ -97,7 +97,7 @@ public class enemyStats : MonoBehaviour {
 			if (gameObject.tag == "Seal") {
 				sealBroken = true;
 			}
-			else if (gameObject.name != "Boss") {
+			else if (gameObject.name != "Boss" && spawner != null) {
 				health = maxHealth;
 				spawner.respawnTimer = spawner.respawnTime;
 				spawner.enemyActive = false;

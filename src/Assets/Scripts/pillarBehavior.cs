@@ -60,12 +60,12 @@ public class pillarBehavior : MonoBehaviour {
 			rb.velocity = new Vector3 (0, 2f, 0);
 		}
 
-		if (riseTimer == 0) {
+		if (riseTimer <= 0) {
 			rb.velocity = new Vector2 (0, 0);
             source.Stop();
         }
 
-		if (riseTimer == -135) {
+		if (riseTimer <= -135) {
 			Destroy (this.gameObject);
 		}
 	}
