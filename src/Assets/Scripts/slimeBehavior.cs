@@ -32,7 +32,7 @@ public class slimeBehavior : MonoBehaviour {
 			source.PlayOneShot (jump);
 			timer = jumpTime;
 			jumpDir = Random.value;
-			rb.velocity = new Vector2(rb.velocity.x, (float)jumpForce);
+			rb.velocity = new Vector2(rb.velocity.x, jumpForce);
 			if (jumpDir >= 0.5) {
 				rb.velocity = new Vector2 (moveSpeed, rb.velocity.y);
 			} else {

@@ -62,7 +62,7 @@ public class clamBehavior : MonoBehaviour {
 				attackTimer = attackTime;
 			}
 			if (attackTimer == attackTime - 10) {
-				GameObject pearl = (GameObject)Instantiate (projectile, gameObject.transform.position, gameObject.transform.rotation);
+				GameObject pearl = Instantiate (projectile, gameObject.transform.position, gameObject.transform.rotation);
 				pearl.GetComponent<Rigidbody2D> ().velocity = new Vector2 (moveSpeed * -transform.localScale.x * 3f, pearlForce);
                 source.PlayOneShot(shoot);
             }

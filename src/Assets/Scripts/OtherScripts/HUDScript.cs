@@ -28,7 +28,7 @@ public class HUDScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        hpBar.value = (float)player.health;
+        hpBar.value = player.health;
 
         lvl = player.lvl;
         exp = player.exp;
