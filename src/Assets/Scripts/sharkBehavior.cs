@@ -75,13 +75,11 @@ public class sharkBehavior : MonoBehaviour {
 	public void Shoot(){
 		source.PlayOneShot(shoot);
 		if (playerRight) {
-			GameObject go;
-			go = Instantiate (laser, laserSpawn.transform.position, laserSpawn.transform.rotation) as GameObject;
+			GameObject go = Instantiate (laser, laserSpawn.transform.position, laserSpawn.transform.rotation);
 			go.GetComponent<Rigidbody2D>().velocity = new Vector2 (moveSpeed*5, go.GetComponent<Rigidbody2D>().velocity.y);
 		}
 		if (!playerRight) {
-			GameObject go;
-			go = Instantiate (laser, laserSpawn.transform.position, laserSpawn.transform.rotation) as GameObject;
+			GameObject go = Instantiate (laser, laserSpawn.transform.position, laserSpawn.transform.rotation);
 			go.GetComponent<Rigidbody2D>().velocity = new Vector2 (-moveSpeed*5, go.GetComponent<Rigidbody2D>().velocity.y);
 		}
 	}

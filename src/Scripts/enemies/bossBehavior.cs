@@ -141,11 +141,11 @@ public class bossBehavior : MonoBehaviour {
     public void createPillar() {
         Vector3 pillarPos = new Vector3(player.transform.position.x, -1.6f);
 		if (fireState) {
-			GameObject pillar = (GameObject)Instantiate (firePillar, pillarPos, gameObject.transform.rotation);
+			Instantiate (firePillar, pillarPos, gameObject.transform.rotation);
 		}
 
 		if (!(fireState)) {
-			GameObject pillar = (GameObject)Instantiate (earthPillar, pillarPos, gameObject.transform.rotation);
+			Instantiate (earthPillar, pillarPos, gameObject.transform.rotation);
 		}
     }
 }
