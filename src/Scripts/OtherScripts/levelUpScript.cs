@@ -43,7 +43,7 @@ public class levelUpScript : MonoBehaviour {
 	}
 
 	void OnLevelWasLoaded(int l) {
-		pause = pause = GameObject.Find ("PauseMenu").GetComponent<pauseScript> ();
+		pause = GameObject.Find ("PauseMenu").GetComponent<pauseScript> ();
 	}
 
 	public void StrengthUp() {
