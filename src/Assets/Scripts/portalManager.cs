@@ -18,10 +18,9 @@ public class portalManager : MonoBehaviour {
 		player = GameObject.Find ("Player");
 		portals = GameObject.FindGameObjectsWithTag ("Portal");
 		foreach (GameObject p in portals){
-			Vector3 temp = new Vector3 (p.transform.position.x, p.transform.position.y + 1f, -10);
 			if(playerdata.lastPortal == p.GetComponent<portalScript>().portalID){
 				player.transform.position = p.transform.position;
-				Camera.main.transform.position = temp;
+				Camera.main.transform.position = new Vector3 (p.transform.position.x, p.transform.position.y + 1f, -10);
 			}
 		}
 	}

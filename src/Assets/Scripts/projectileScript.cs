@@ -6,8 +6,7 @@ public class projectileScript : MonoBehaviour {
 	public int timer = 65;
 	// Use this for initialization
 	void Start () {
-		Vector3 temp = new Vector3(1f, 1f, 1f);
-		if (GameObject.Find ("Player").transform.localScale == temp) {
+		if (GameObject.Find ("Player").transform.localScale == new Vector3(1f, 1f, 1f)) {
 			dir = 1;
 		} else {
 			dir = 0;
