@@ -179,21 +179,19 @@ public class playerStats : MonoBehaviour
             SR.enabled = false;
             source.PlayOneShot(damage);
 
-            int preCalc;
-            preCalc = col.gameObject.GetComponent<enemyStats>().atkPower;
+            int damageTaken = col.gameObject.GetComponent<enemyStats>().atkPower;
 
-            if (dex * 3 / 4 < preCalc) {
-                preCalc -= dex * 3 / 4;
+            if (dex * 3 / 4 < damageTaken) {
+                damageTaken -= dex * 3 / 4;
             } else {
-                preCalc = 1;
+                damageTaken = 1;
             }
     
-            health -= preCalc;
+            health -= damageTaken;
             controlScript.controlTimer = knockbackTime;
             rb.velocity = new Vector2(0,0);
 
-            Vector3 location =  gameObject.transform.position;
-            if (location.x > col.transform.position.x) {
+            if (gameObject.transform.position.x > col.transform.position.x) {
                 if (controlScript.grounded) {
                     rb.AddForce(new Vector2(knockback, knockback / 2));
                 } else {
