@@ -11,7 +11,7 @@ public class levelUpScript : MonoBehaviour {
 	public GameObject strtextObject;
 	public GameObject magtextObject;
 	public GameObject dextextObject;
-	Text myText;
+	Text pointsText;
 	Text strText;
 	Text magText;
 	Text dexText;
@@ -21,7 +21,7 @@ public class levelUpScript : MonoBehaviour {
 		playerstat = GameObject.Find("Player").GetComponent<playerStats>();
 		playerScript = GameObject.Find ("Player").GetComponent<playerScript>();
 
-		myText = textObject.GetComponent<Text> ();
+		pointsText = textObject.GetComponent<Text> ();
 		strText = strtextObject.GetComponent<Text> ();
 		magText = magtextObject.GetComponent<Text> ();
 		dexText = dextextObject.GetComponent<Text> ();
@@ -35,14 +35,14 @@ public class levelUpScript : MonoBehaviour {
 			pause.paused = true;
 			playerScript.controlTimer = 1000000000;
 
-			myText.text = "You have " + playerstat.statPoints + " skill points remaining. Chpoose which stats to increase";
+			pointsText.text = "You have " + playerstat.statPoints + " skill points remaining. Chpoose which stats to increase";
 			strText.text = "Strength: " + playerstat.str;
 			magText.text = "Magic: " + playerstat.mag;
 			dexText.text = "Dexterity: " + playerstat.dex;
 		}
 	}
 
-	void OnLevelWasLoaded(int l) {
+	void OnLevelWasLoaded(int level) {
 		pause = GameObject.Find ("PauseMenu").GetComponent<pauseScript> ();
 	}
 
