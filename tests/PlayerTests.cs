@@ -1,4 +1,4 @@
-// Jobs 1 to 13 of JOBS.md: the player's, one test a job, then the rules that they rest on.
+// The player's jobs, one test a job, then the rules that they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;

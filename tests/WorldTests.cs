@@ -1,4 +1,4 @@
-// Jobs 14 to 25 of JOBS.md: the world's, one test a job, then the rules that they rest on.
+// The world's jobs, one test a job, then the rules that they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;
